@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Boulder : MonoBehaviour
+{
+	public bool isS;
+}

@@ -1,0 +1,12 @@
+public enum CharecterEnum
+{
+	Swordsman,
+	Archer,
+	Pikeman,
+	Armored_Swordsman,
+	Warlock,
+	Cavalry,
+	Witch,
+	Royal_Guards,
+	Royal_Knight
+}

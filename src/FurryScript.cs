@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class FurryScript : MonoBehaviour
+{
+	public bool isS;
+}

@@ -1,0 +1,8 @@
+public enum ItemEnum
+{
+	iMysteryWater,
+	iFlurry,
+	iSpartanSouls,
+	iStandby,
+	iBoulder
+}

@@ -1,0 +1,7 @@
+public enum MagicEnum
+{
+	WildAttack,
+	MagicArrow,
+	FierySouls,
+	Protection
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class SelecttroopsScript : MonoBehaviour
+{
+	public void backfrombuy()
+	{
+		gameObject.SetActive(true);
+	}
+}

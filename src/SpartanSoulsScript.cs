@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class SpartanSoulsScript : MonoBehaviour
+{
+	public bool isS;
+}

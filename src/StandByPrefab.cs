@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class StandByPrefab : MonoBehaviour
+{
+	public bool isS;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class TitItemUpgrade : MonoBehaviour
+{
+	public int initType;
+}

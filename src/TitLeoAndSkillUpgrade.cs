@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class TitLeoAndSkillUpgrade : MonoBehaviour
+{
+	public int initType;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class heailngRitualScript : MonoBehaviour
+{
+	public float addValue;
+	public bool isS;
+}
