@@ -76,6 +76,7 @@ public class PvP : MonoBehaviour {
 		gameObject.name = this.GetType().ToString();
 		_instance = this;
 		thisname = gameObject.name;
+		initsuiji = Random.Range(0f,1f);
 	}
 
 	public void findMatchFailed(string error){
@@ -141,6 +142,7 @@ public class PvP : MonoBehaviour {
 				+GlobalVar.Arm_Royal_Guards+"#"+GlobalVar.Arm_Royal_Knight+"#"
 				+GlobalVar.ArcherTowerLever+"#"+GlobalVar.WitchTowerLever+"#"
 				+GlobalVar.Itm_FlurryLevel+"#"+GlobalVar.Itm_SpartanSoulsLevel;
+		MatchService.send("initSide_rev",sendstring);
 		if(!isrev){
 			yield return new WaitForSeconds(1f);
 			StartCoroutine("initSide");
@@ -203,6 +205,7 @@ public class PvP : MonoBehaviour {
 		}
 		
 		Misready = true;
+		MatchService.send("initready",null);
 		StartCoroutine(loadstart());
 	}
 
@@ -225,6 +228,7 @@ public class PvP : MonoBehaviour {
 	
 	public IEnumerator playready(){
 		if(!playreadyOdone){
+			MatchService.send("playreadyO_callback",null);
 			yield return new WaitForSeconds(0.00001f);
 			StartCoroutine(playready());
 		}
@@ -254,11 +258,14 @@ public class PvP : MonoBehaviour {
 		ChatManage["LeonidasE"] = (CharecterBaseScript)GameObject.Find("LeonidasE").GetComponent("CharecterBaseScript");
 		ChatManage["EgateLive"] = (CharecterBaseScript)GameObject.Find("EgateLive").GetComponent("CharecterBaseScript");
 		ChatManage["SgateLive"] = (CharecterBaseScript)GameObject.Find("SgateLive").GetComponent("CharecterBaseScript");
+		HeroOther = ChatManage[GlobalVar.myZY == "S" ? "LeonidasE" : "Leonidas"];
+		HeroOtherHeroScript = (HEROScript)HeroOther.GetComponent("HEROScript");
 		yield return null;
 	}
 
 	//sendMHero
 	public static void sendMHero(string action){
+		MatchService.send("revHeroOther",action);
 	}
 	
 	IEnumerator revHeroOther(string action){
@@ -293,6 +300,7 @@ public class PvP : MonoBehaviour {
 	//others charact
 
 	public static void sendMarmDeath(string chact){
+		MatchService.send("revOarmDeath",chact);
 	}
 	
 	void revOarmDeath(string ac){
@@ -300,10 +308,12 @@ public class PvP : MonoBehaviour {
 	}
 
 	public static void getOlive(string chact){
+		MatchService.send("revOliveing",chact);
 	}
 	
 	void revOliveing(string ac){
 		string revstr = ac + "#" + ChatManage[ac].LiveValue.ToString();
+		MatchService.send("revOlivedone",revstr);
 	}
 	
 	void revOlivedone(string ac){
@@ -313,6 +323,7 @@ public class PvP : MonoBehaviour {
 	
 	public static void sendMBeAttack(string chact, float livevl){
 		string beATK = "BeATK#" + chact + "#" + livevl.ToString();
+		MatchService.send("revOBeAttack",beATK);
 	}
 
 	void revOBeAttack(string ac){
@@ -321,6 +332,7 @@ public class PvP : MonoBehaviour {
 	}
 
 	public static void sendMBeHit(string chact){
+		MatchService.send("revOBeHit",chact);
 	}
 	
 	void revOBeHit(string ac){
@@ -329,6 +341,7 @@ public class PvP : MonoBehaviour {
 
 	public static void sendMBedone(string chact,float x){
 		string BeATKDone = "BeATKDone#" + chact + "#" + x.ToString();
+		MatchService.send("revOBedone",BeATKDone);
 	}
 
 	void revOBedone(string ac){
@@ -339,6 +352,7 @@ public class PvP : MonoBehaviour {
 	}
 
 	public static void sendMwildAttack(){
+		MatchService.send("revOMwildAttack",null);
 	}
 	
 	void revOMwildAttack(string ac){
@@ -347,6 +361,7 @@ public class PvP : MonoBehaviour {
 	
 	//warlockstats(pvpno,0,1,2,3)
 	public static void sendMwarlockstats(string pvpno, string h){
+		MatchService.send("revOwarlockstats",pvpno+"#"+h);
 	}
 	
 	void revOwarlockstats(string ac){
@@ -359,6 +374,7 @@ public class PvP : MonoBehaviour {
 	}
 	
 	public static void sendMwarlockAdd(string pvpno, string x){
+		MatchService.send("revOwarlockAdd",pvpno+"#"+x);
 	}
 	
 	IEnumerator revOwarlockAdd(string ac){
@@ -382,6 +398,7 @@ public class PvP : MonoBehaviour {
    }
    
 	public static void sendMwichattack(string pvpno, string x, string y, string z){
+		MatchService.send("revOwichattack",pvpno+"#"+x+"#"+y+"#"+z);
 	}
 	
 	IEnumerator revOwichattack(string ac){
@@ -409,6 +426,7 @@ public class PvP : MonoBehaviour {
    }
    
 	public static void sendMMag(MagicEnum tmag){
+		MatchService.send("revOMag",tmag.ToString());
 	}
 	
 	void revOMag(string ac){
@@ -416,6 +434,7 @@ public class PvP : MonoBehaviour {
 	}
 	
 	public static void sendMstanbycancel(string pvpno){
+		MatchService.send("revOStandbycel",pvpno);
 	}
 	
 	void revOStandbycel(string ac){
@@ -434,6 +453,7 @@ public class PvP : MonoBehaviour {
 	}
 	//standby
 	public static void sendMstandby(string pvpno, string x){
+		MatchService.send("revOStandby",pvpno+"#"+x);
 	}
 	
 	IEnumerator revOStandby(string ac){
@@ -458,6 +478,7 @@ public class PvP : MonoBehaviour {
 	}
 	
 	public static void sendMItem(ItemEnum titm){
+		MatchService.send("revOItm",titm.ToString());
 	}
 	
 	IEnumerator revOItm(string ac){
@@ -507,6 +528,7 @@ public class PvP : MonoBehaviour {
 	
 	public static void sendMArm(CharecterEnum tchar, string pvpno, string  y){
 		string sendarm = ""+tchar+"#"+pvpno+"#"+y;
+		MatchService.send("revOArm",sendarm);
 	}
 	
 	IEnumerator revOArm(string ac){
@@ -686,6 +708,7 @@ public class PvP : MonoBehaviour {
 	
 	//win or lose
 	public static void sendMdeath(string ac){
+		MatchService.send("revOdeath",ac);
 	}
 	
 	IEnumerator revOdeath(string ac){

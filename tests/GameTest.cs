@@ -17,7 +17,7 @@ public abstract class GameTest
         File.Delete(PlayerPrefs.path);
         Resources.assets.Clear();
         MatchService.sent.Clear();
-        PvP.ChatManage.Clear();
+        typeof(PvP).TypeInitializer.Invoke(null, null);
         Host.Build<GameManager>("GameManager");
     }
 

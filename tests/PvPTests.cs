@@ -1,0 +1,200 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+public class PvPTests : GameTest
+{
+    const string Levels = "#3#30#1#2#0#0#0#2#1#0#0#0#0#0#0#0#1#0#0#0";
+
+    static PvP Link() { return (PvP)GameObject.Find("PvP").GetComponent("PvP"); }
+
+    static void Opponent(string method, string param) { GameObject.Find("PvP").SendMessage(method, param); }
+
+    static KeyValuePair<string, string> Next(string method)
+    {
+        KeyValuePair<string, string> m;
+        do { m = MatchService.sent.Dequeue(); } while (m.Key != method);
+        return m;
+    }
+
+    static CharecterBaseScript Unit(string name, string side)
+    {
+        CharecterBaseScript unit = Host.Build<CharecterBaseScript>(name, u => u.myZY = side);
+        unit.gameObject.AddComponent<HEROScript>();
+        return unit;
+    }
+
+    static GameObject Troop(string name)
+    {
+        GameObject prefab = Host.Prefab(name);
+        prefab.AddComponent<CharecterBaseScript>();
+        return prefab;
+    }
+
+    // The "pvp" scene, started by the opponent's ready message.
+    static PvP Battle(string side)
+    {
+        GlobalVar.myZY = side;
+        Host.Build<mainScript>("Main Camera");
+        Unit("Leonidas", "S").transform.position = new Vector3(0f, 0f, 0f);
+        Unit("LeonidasE", "E").transform.position = new Vector3(60f, 0f, 0f);
+        Unit("SgateLive", "S");
+        Unit("EgateLive", "E");
+        PvP pvp = Host.Build<PvP>("PvP", p => { p.Swordsman = Troop("Swordsman"); p.Acher = Troop("Archer"); });
+        Opponent("playreadyO_callback", null);
+        Host.Frame(0.02f);
+        return pvp;
+    }
+
+    [Fact]
+    public void MatchStartDecidesTheSidesByTheDrawAndLoadsPvpWhenBothAreReady()
+    {
+        Host.Build<PvP>("PvP");
+        Opponent("matchmakerFoundMatch", null);
+        float mine = float.Parse(Next("initSide_rev").Value.Split('#')[0]);
+        Host.Run(1.02f);
+        Assert.Contains(MatchService.sent, m => m.Key == "initSide_rev");
+
+        Opponent("initSide_rev", (mine + 1f) + Levels);
+        Assert.Equal("S", GlobalVar.myZY);
+        Assert.Equal(0, PvP.PvPNoNow);
+        Assert.Equal(new Leonidas(3).LeonidasLiveValue, PvP.OLeonidasLiveValue);
+        Assert.Equal(MagicManager.MagicArrow.LevelAndGold[2].Attack, PvP.OMagicArrow);
+        Assert.Equal(2, PvP.OSwordsmanL);
+        Next("initready");
+        Host.Run(0.5f);
+        Assert.NotEqual("pvp", Application.loadedLevelName);
+
+        Opponent("initready", null);
+        Host.Run(0.5f);
+        Assert.Equal("pvp", Application.loadedLevelName);
+        Assert.Null(GameObject.Find("PvP"));
+
+        Host.Build<PvP>("PvP");
+        Opponent("playerConnected", "o");
+        mine = float.Parse(Next("initSide_rev").Value.Split('#')[0]);
+        Opponent("initSide_rev", (mine - 1f) + Levels);
+        Assert.Equal("E", GlobalVar.myZY);
+        Assert.Equal(1000000, PvP.PvPNoNow);
+    }
+
+    [Fact]
+    public void FailedCancelledOrTimedOutMatchReturnsToTheBuyScreen()
+    {
+        PvP pvp = Host.Build<PvP>("PvP");
+        Host.Run(1.1f);
+        Vector3 top = pvp.buyitem.top.transform.position;
+        Opponent("matchmakerFoundMatch", null);
+        Assert.True(pvp.waitting.activeSelf);
+        Host.Run(37.5f);
+        Assert.True(pvp.waitting.activeSelf);
+        Host.Run(2f);
+        Assert.False(pvp.waitting.activeSelf);
+        Assert.Equal(top.y, pvp.buyitem.top.transform.position.y, 3);
+
+        pvp.waitting.SetActive(true);
+        Opponent("findMatchFailed", "no players");
+        Assert.False(pvp.waitting.activeSelf);
+        pvp.waitting.SetActive(true);
+        Opponent("matchmakerCancelled", null);
+        Assert.False(pvp.waitting.activeSelf);
+    }
+
+    [Fact]
+    public void OpponentTroopsSpawnOnTheirSideWithTheirLevelsStats()
+    {
+        PvP.OSwordsmanL = 2;
+        PvP.OArcherL = 3;
+        Battle("S");
+        Assert.Equal("LeonidasE", PvP.HeroOther.name);
+        Assert.True(GlobalVar.isable);
+
+        Opponent("revOArm", "Swordsman#1000001#3");
+        Opponent("revOArm", "Archer#1000002#4");
+        CharecterBaseScript sword = PvP.ChatManage["1000001"], archer = PvP.ChatManage["1000002"];
+        Assert.Equal("E", sword.myZY);
+        Assert.Equal(68f, sword.transform.position.x);
+        Assert.Equal(-1f, sword.transform.localScale.x);
+        Assert.Equal(ArmyManager.Swordsman.LevelAndGold[2].Attack, sword.AttackValue);
+        Assert.Equal(ArmyManager.Swordsman.LevelAndGold[2].Live, sword.LiveValue);
+        Assert.Equal(ArmyManager.Archer.LevelAndGold[3].Live, archer.LiveValue);
+        Assert.Equal(4f, archer.transform.position.y);
+
+        Host.Clear();
+        Battle("E");
+        Opponent("revOArm", "Swordsman#7#3");
+        Assert.Equal("S", PvP.ChatManage["7"].myZY);
+        Assert.Equal(-16f, PvP.ChatManage["7"].transform.position.x);
+    }
+
+    [Fact]
+    public void LifeSyncAndDeath()
+    {
+        PvP.OSwordsmanL = 1;
+        Battle("S");
+        Opponent("revOArm", "Swordsman#1000001#3");
+        CharecterBaseScript sword = PvP.ChatManage["1000001"];
+
+        Opponent("revOliveing", "1000001");
+        Assert.Equal("1000001#" + sword.LiveValue, Next("revOlivedone").Value);
+        Opponent("revOlivedone", "1000001#55");
+        Assert.Equal(55f, sword.LiveValue);
+        Opponent("revOBeAttack", "BeATK#1000001#40");
+        Assert.Equal(40f, sword.LiveValue);
+
+        Opponent("revOarmDeath", "1000001");
+        Assert.Equal(4, sword.h);
+        Assert.False(PvP.ChatManage.ContainsKey("1000001"));
+        Host.Run(1.1f);
+        Assert.Null(GameObject.Find("Swordsman(Clone)"));
+    }
+
+    [Fact]
+    public void OpponentsDeathEndsTheBattle()
+    {
+        Resources.assets["UI/TitWaveOver"] = Host.Prefab("TitWaveOver");
+        Battle("E");
+        Opponent("revOdeath", "1");
+        Assert.False(GlobalVar.isable);
+        Assert.True(GlobalVar.isDesGate);
+        Assert.False(GlobalVar.isSwin);
+        Host.Run(3.1f);
+        Assert.NotNull(GameObject.Find("TitWaveOver(Clone)"));
+    }
+
+    [Fact]
+    public void SentMessagesArriveInTheFormTheirReaderParses()
+    {
+        PvP.OSwordsmanL = 1;
+        Battle("S");
+        PvP.sendMArm(CharecterEnum.Swordsman, "1000009", "2.5");
+        KeyValuePair<string, string> arm = Next("revOArm");
+        Assert.Equal("Swordsman#1000009#2.5", arm.Value);
+        Opponent(arm.Key, arm.Value);
+        Assert.Equal(2.5f, PvP.ChatManage["1000009"].transform.position.y);
+
+        PvP.sendMwarlockstats("1000009", "1");
+        KeyValuePair<string, string> stats = Next("revOwarlockstats");
+        Opponent(stats.Key, stats.Value);
+        Assert.Equal(1, PvP.ChatManage["1000009"].h);
+
+        PvP.sendMBedone("1000009", 30f);
+        KeyValuePair<string, string> done = Next("revOBedone");
+        Opponent(done.Key, done.Value);
+        Host.Frame(0.02f);
+        Assert.Equal(30f, PvP.ChatManage["1000009"].transform.position.x);
+    }
+
+    [Fact]
+    public void ScoresAreReportedWithTheWinPercentage()
+    {
+        PvP.pvpreportpvptimes();
+        PvP.pvpreportpvptimes();
+        PvP.pvpreportpvpwintimes();
+        Assert.Equal(2, Social.scores["grp.pvptimes"]);
+        Assert.Equal(1, Social.scores["grp.pvpwin"]);
+        Assert.Equal(5000, Social.scores["grp.percentage"]);
+        PvP.ProcessAuthentication1(true);
+        Assert.True(GlobalVar.isgamecenter);
+    }
+}
