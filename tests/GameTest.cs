@@ -1,4 +1,8 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -8,16 +12,25 @@ using Xunit;
 // scene's GameManager.
 public abstract class GameTest
 {
+    static Dictionary<FieldInfo, object> fresh = new Dictionary<FieldInfo, object>();
+
+    static GameTest()
+    {
+        foreach (Type t in new[] { typeof(GlobalVar), typeof(PvP) })
+            foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+                if (!f.IsLiteral && !f.IsInitOnly) fresh[f] = f.GetValue(null);
+    }
+
     protected GameTest()
     {
         Host.Clear();
         Time.timeScale = 1f;
-        typeof(GlobalVar).TypeInitializer.Invoke(null, null);
+        foreach (KeyValuePair<FieldInfo, object> f in fresh)
+            f.Key.SetValue(null, f.Value is ICollection ? Activator.CreateInstance(f.Key.FieldType) : f.Value);
         PlayerPrefs.path = Path.Combine(Path.GetTempPath(), "playerprefs-test.txt");
         File.Delete(PlayerPrefs.path);
         Resources.assets.Clear();
         MatchService.sent.Clear();
-        typeof(PvP).TypeInitializer.Invoke(null, null);
         Host.Build<GameManager>("GameManager");
     }
 

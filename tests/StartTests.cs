@@ -15,7 +15,8 @@ public class StartTests : GameTest
         Assert.Equal(900, GlobalVar.myGold);
         Assert.Equal(2, GlobalVar.Itm_MysteryWaterCount);
 
-        typeof(GlobalVar).TypeInitializer.Invoke(null, null);
+        GlobalVar.myGold = 0;
+        GlobalVar.Itm_MysteryWaterCount = 0;
         PlayerPrefs.path = PlayerPrefs.path;
         Host.Build<GameManager>("GameManager");
         Assert.Equal(900, GlobalVar.myGold);
