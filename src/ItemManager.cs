@@ -32,18 +32,18 @@ public class ItemManager : MonoBehaviour
 		iFlurry.unlockwv = 5;
 		iFlurry.MAXLV = 5;
 		add(iFlurry, 1, 1.25f, 10, 100, 800);
-		add(iFlurry, 2, 1.3f, 12, 110, 1800);
-		add(iFlurry, 3, 1.35f, 14, 120, 3500);
-		add(iFlurry, 4, 1.4f, 16, 130, 6500);
-		add(iFlurry, 5, 1.5f, 18, 140, 999999);
+		add(iFlurry, 2, 1.375f, 12, 110, 1800);
+		add(iFlurry, 3, 1.5f, 14, 120, 3500);
+		add(iFlurry, 4, 1.625f, 16, 130, 6500);
+		add(iFlurry, 5, 1.75f, 18, 140, 999999);
 
 		iSpartanSouls.unlockwv = 10;
 		iSpartanSouls.MAXLV = 5;
-		add(iSpartanSouls, 1, 1.2f, 10, 120, 1000);
+		add(iSpartanSouls, 1, 1.125f, 10, 120, 1000);
 		add(iSpartanSouls, 2, 1.25f, 12, 130, 2200);
-		add(iSpartanSouls, 3, 1.3f, 14, 140, 4200);
-		add(iSpartanSouls, 4, 1.35f, 16, 150, 7500);
-		add(iSpartanSouls, 5, 1.4f, 18, 160, 999999);
+		add(iSpartanSouls, 3, 1.375f, 14, 140, 4200);
+		add(iSpartanSouls, 4, 1.5f, 16, 150, 7500);
+		add(iSpartanSouls, 5, 1.625f, 18, 160, 999999);
 
 		iStandby.unlockwv = 15;
 		iStandby.MAXLV = 3;
