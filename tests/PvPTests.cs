@@ -186,6 +186,58 @@ public class PvPTests : GameTest
     }
 
     [Fact]
+    public void OpponentsHeroMovesCastsUsesItemsAndItsUnitsAct()
+    {
+        foreach (string path in new[] { "magic/Protection", "item/Boulder", "item/StandByPrefab" })
+        {
+            GameObject prefab = Host.Prefab(path.Substring(path.IndexOf('/') + 1));
+            prefab.AddComponent<AudioSource>();
+            prefab.AddComponent<Boulder>();
+            prefab.AddComponent<StandByPrefab>();
+            prefab.tag = "Standby";
+            Resources.assets[path] = prefab;
+        }
+        PvP.OSwordsmanL = 1;
+        MagicManager.Protection.lengTime = 6f;
+        PvP pvp = Battle("S");
+        pvp.otherobject = Host.Prefab("ritual");
+        pvp.otherobject.AddComponent<heailngRitualScript>();
+        CharecterBaseScript hero = PvP.HeroOther;
+
+        Opponent("revHeroOther", "GO#-1");
+        Assert.Equal(-1, hero.h);
+        Assert.Equal(-1f, hero.transform.localScale.x);
+        Opponent("revHeroOther", "STOP#58");
+        Host.Run(0.3f);
+        Assert.Equal(58f, hero.transform.position.x);
+        Assert.Equal(0, hero.h);
+
+        Opponent("revOMag", "Protection");
+        Host.Run(0.12f);
+        Assert.Equal(21, hero.h);
+        Assert.Equal(58f, GameObject.Find("Protection(Clone)").transform.position.x);
+        Host.Run(6f);
+        Assert.Null(GameObject.Find("Protection(Clone)"));
+
+        Opponent("revOItm", "iBoulder");
+        Opponent("revOStandby", "1000003#20");
+        Host.Run(0.12f);
+        Assert.Equal(71f, GameObject.Find("Boulder(Clone)").transform.position.x);
+        Assert.True(PvP.standbylist["1000003"].audio.mute);
+        Assert.False(PvP.standbylist["1000003"].isS);
+        Opponent("revOStandbycel", "1000003");
+        Assert.Null(GameObject.Find("StandByPrefab(Clone)"));
+
+        Opponent("revOArm", "Swordsman#1000004#3");
+        CharecterBaseScript warlock = PvP.ChatManage["1000004"];
+        Opponent("revOwarlockAdd", "1000004#66");
+        Assert.Equal(3, warlock.h);
+        Host.Run(1.22f);
+        Assert.Equal(0, warlock.h);
+        Assert.False(((heailngRitualScript)GameObject.Find("ritual(Clone)").GetComponent("heailngRitualScript")).isS);
+    }
+
+    [Fact]
     public void ScoresAreReportedWithTheWinPercentage()
     {
         PvP.pvpreportpvptimes();
