@@ -6,8 +6,6 @@ public class PvPTests : GameTest
 {
     const string Levels = "#3#30#1#2#0#0#0#2#1#0#0#0#0#0#0#0#1#0#0#0";
 
-    static PvP Link() { return (PvP)GameObject.Find("PvP").GetComponent("PvP"); }
-
     static void Opponent(string method, string param) { GameObject.Find("PvP").SendMessage(method, param); }
 
     static KeyValuePair<string, string> Next(string method)
@@ -41,8 +39,13 @@ public class PvPTests : GameTest
         Unit("SgateLive", "S");
         Unit("EgateLive", "E");
         PvP pvp = Host.Build<PvP>("PvP", p => { p.Swordsman = Troop("Swordsman"); p.Acher = Troop("Archer"); });
+        pvp.StartCoroutine(pvp.playready());
+        Host.Frame(0.02f);
+        Next("playreadyO_callback");
+        Next("playreadyO_callback");
         Opponent("playreadyO_callback", null);
         Host.Frame(0.02f);
+        MatchService.sent.Clear();
         return pvp;
     }
 
@@ -167,6 +170,8 @@ public class PvPTests : GameTest
     {
         PvP.OSwordsmanL = 1;
         Battle("S");
+        Host.Run(0.1f);
+        Assert.Empty(MatchService.sent);
         PvP.sendMArm(CharecterEnum.Swordsman, "1000009", "2.5");
         KeyValuePair<string, string> arm = Next("revOArm");
         Assert.Equal("Swordsman#1000009#2.5", arm.Value);
