@@ -23,28 +23,19 @@ public class iTween : MonoBehaviour
         Launch(target, args, "value", new Vector3(F(args, "from", 0f), 0f, 0f), new Vector3(F(args, "to", 0f), 0f, 0f));
     }
 
-    public static void ScaleTo(GameObject target, Hashtable args)
-    {
-        Vector3 s = target.transform.localScale;
-        Launch(target, args, "scale", s, Pick(args, s));
-    }
+    public static void ScaleTo(GameObject target, Hashtable args) { Tween(target, args, "scale", false); }
 
-    public static void ScaleFrom(GameObject target, Hashtable args)
-    {
-        Vector3 s = target.transform.localScale;
-        Launch(target, args, "scale", Pick(args, s), s);
-    }
+    public static void ScaleFrom(GameObject target, Hashtable args) { Tween(target, args, "scale", true); }
 
-    public static void MoveTo(GameObject target, Hashtable args)
-    {
-        Vector3 p = target.transform.position;
-        Launch(target, args, "position", p, Pick(args, p));
-    }
+    public static void MoveTo(GameObject target, Hashtable args) { Tween(target, args, "position", false); }
 
-    public static void MoveFrom(GameObject target, Hashtable args)
+    public static void MoveFrom(GameObject target, Hashtable args) { Tween(target, args, "position", true); }
+
+    // Between the object's scale or position now and the one the args give, one way or the other.
+    static void Tween(GameObject target, Hashtable args, string kind, bool from)
     {
-        Vector3 p = target.transform.position;
-        Launch(target, args, "position", Pick(args, p), p);
+        Vector3 now = kind == "scale" ? target.transform.localScale : target.transform.position;
+        Launch(target, args, kind, from ? Pick(args, now) : now, from ? now : Pick(args, now));
     }
 
     static Vector3 Pick(Hashtable args, Vector3 v)
