@@ -23,10 +23,6 @@ public class CharecterBaseScript : MonoBehaviour
 	public void OdoDeath()
 	{
 		h = 4;
-		if(PvPNo != null)
-		{
-			PvP.ChatManage.Remove(PvPNo);
-		}
 		Destroy(gameObject, 1f);
 	}
 

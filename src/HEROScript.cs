@@ -10,20 +10,21 @@ public class HEROScript : MonoBehaviour
 	{
 		PvP.HeroOther.h = 21;
 		yield return new WaitForSeconds(0.1f);
-		MagicItemClass spell = MagicManager.WildAttack;
+		float lengTime = MagicManager.WildAttack.lengTime;
 		if(mag == "MagicArrow")
 		{
-			spell = MagicManager.MagicArrow;
+			lengTime = MagicManager.MagicArrow.lengTime;
 		}
 		else if(mag == "FierySouls")
 		{
-			spell = MagicManager.FierySouls;
+			lengTime = MagicManager.FierySouls.lengTime;
 		}
 		else if(mag == "Protection")
 		{
-			spell = MagicManager.Protection;
+			// The opponent's own Protection attack, as MagicManager derives it.
+			lengTime = PvP.OProtection + 2f;
 		}
 		GameObject effect = (GameObject)Instantiate(Resources.Load("magic/" + mag), PvP.HeroOther.transform.position, Quaternion.identity);
-		Destroy(effect, spell.lengTime);
+		Destroy(effect, lengTime);
 	}
 }

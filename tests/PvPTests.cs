@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -33,14 +35,14 @@ public class PvPTests : GameTest
     static PvP Battle(string side)
     {
         GlobalVar.myZY = side;
+        GlobalVar.NowMode = -1;
         Host.Build<mainScript>("Main Camera");
         Unit("Leonidas", "S").transform.position = new Vector3(0f, 0f, 0f);
         Unit("LeonidasE", "E").transform.position = new Vector3(60f, 0f, 0f);
         Unit("SgateLive", "S");
         Unit("EgateLive", "E");
         PvP pvp = Host.Build<PvP>("PvP", p => { p.Swordsman = Troop("Swordsman"); p.Acher = Troop("Archer"); });
-        pvp.StartCoroutine(pvp.playready());
-        Host.Frame(0.02f);
+        Host.Run(0.04f);
         Next("playreadyO_callback");
         Next("playreadyO_callback");
         Opponent("playreadyO_callback", null);
@@ -147,7 +149,7 @@ public class PvPTests : GameTest
 
         Opponent("revOarmDeath", "1000001");
         Assert.Equal(4, sword.h);
-        Assert.False(PvP.ChatManage.ContainsKey("1000001"));
+        Assert.Same(sword, PvP.ChatManage["1000001"]);
         Host.Run(1.1f);
         Assert.Null(GameObject.Find("Swordsman(Clone)"));
     }
@@ -203,7 +205,7 @@ public class PvPTests : GameTest
             Resources.assets[path] = prefab;
         }
         PvP.OSwordsmanL = 1;
-        MagicManager.Protection.lengTime = 6f;
+        PvP.OProtection = MagicManager.Protection.LevelAndGold[5].Attack;
         PvP pvp = Battle("S");
         pvp.otherobject = Host.Prefab("ritual");
         pvp.otherobject.AddComponent<heailngRitualScript>();
@@ -221,7 +223,9 @@ public class PvPTests : GameTest
         Host.Run(0.12f);
         Assert.Equal(21, hero.h);
         Assert.Equal(58f, GameObject.Find("Protection(Clone)").transform.position.x);
-        Host.Run(6f);
+        Host.Run(PvP.OProtection + 1.8f);
+        Assert.NotNull(GameObject.Find("Protection(Clone)"));
+        Host.Run(0.2f);
         Assert.Null(GameObject.Find("Protection(Clone)"));
 
         Opponent("revOItm", "iBoulder");
@@ -232,6 +236,17 @@ public class PvPTests : GameTest
         Assert.False(PvP.standbylist["1000003"].isS);
         Opponent("revOStandbycel", "1000003");
         Assert.Null(GameObject.Find("StandByPrefab(Clone)"));
+
+        StringWriter log = new StringWriter();
+        Console.SetOut(log);
+        Opponent("revOArm", "Swordsman#1000005#3");
+        Opponent("revOwarlockAdd", "1000005#66");
+        Opponent("revOarmDeath", "1000005");
+        Host.Run(1.22f);
+        Opponent("revOBeHit", "1000005");
+        Console.SetOut(new StreamWriter(Console.OpenStandardOutput()) { AutoFlush = true });
+        Assert.Null(GameObject.Find("ritual(Clone)"));
+        Assert.DoesNotContain("Exception", log.ToString());
 
         Opponent("revOArm", "Swordsman#1000004#3");
         CharecterBaseScript warlock = PvP.ChatManage["1000004"];
