@@ -9,6 +9,11 @@ public class YDandRKScript : MonoBehaviour
 
 	static int[] allow = {0, 100, 150, 220, 300};
 
+	void Start()
+	{
+		getsetValue();
+	}
+
 	public void getsetValue()
 	{
 		GlobalVar.AllowYinbi = allow[GlobalVar.YinbiLever];

@@ -155,5 +155,16 @@ public class DialogTests : GameTest
         btn.SendMessage("OnClick");
         Assert.Equal(4, GlobalVar.YinbiLever);
         Assert.Equal(500, GlobalVar.myYinbi);
+
+        Host.Clear();
+        PlayerPrefs.SetInt("YinbiLever", 3);
+        PlayerPrefs.SetInt("myYinbi", 100);
+        Host.Build<GameManager>("GameManager");
+        btn = Host.Build<UpBtnScript>("UpBtn");
+        Host.Frame(0.02f);
+        Assert.Equal("100/220", btn.ydsc.YDtxt.text);
+        btn.SendMessage("OnClick");
+        Assert.Equal(3, GlobalVar.YinbiLever);
+        Assert.Equal(100, GlobalVar.myYinbi);
     }
 }
