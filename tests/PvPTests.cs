@@ -237,6 +237,7 @@ public class PvPTests : GameTest
         Opponent("revOStandbycel", "1000003");
         Assert.Null(GameObject.Find("StandByPrefab(Clone)"));
 
+        TextWriter stdout = Console.Out;
         StringWriter log = new StringWriter();
         Console.SetOut(log);
         Opponent("revOArm", "Swordsman#1000005#3");
@@ -244,7 +245,7 @@ public class PvPTests : GameTest
         Opponent("revOarmDeath", "1000005");
         Host.Run(1.22f);
         Opponent("revOBeHit", "1000005");
-        Console.SetOut(new StreamWriter(Console.OpenStandardOutput()) { AutoFlush = true });
+        Console.SetOut(stdout);
         Assert.Null(GameObject.Find("ritual(Clone)"));
         Assert.DoesNotContain("Exception", log.ToString());
 
