@@ -119,6 +119,10 @@ public class buyitemsScript : MonoBehaviour
                 {
                     EtceteraBinding.showAlertWithTitleMessageAndButton("Version expired!", "New version released, Please download.", "Download now!");
                 }
+                else
+                {
+                    MatchService.findMatch(2, 2);
+                }
 
             }
         }

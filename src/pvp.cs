@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class PvP : MonoBehaviour {
 	
@@ -89,6 +90,8 @@ public class PvP : MonoBehaviour {
 	}
 	
 	public void returntobuy(){
+		StopAllCoroutines();
+		ismaked = false;
 		buyitem.zebg.turnAlpha(1f,0f,1f);
 		buyitem.doin();
 		waitting.SetActive(false);
@@ -131,8 +134,8 @@ public class PvP : MonoBehaviour {
 	}
 
 	IEnumerator initSide(){
-		string sendstring = initsuiji.ToString()
-			+"#"+GlobalVar.LeonidasLevel.ToString()+"#"+CastleManager.CastleGate.attackValue+"#"
+		string sendstring = initsuiji.ToString(CultureInfo.InvariantCulture)
+			+"#"+GlobalVar.LeonidasLevel.ToString()+"#"+CastleManager.CastleGate.attackValue.ToString(CultureInfo.InvariantCulture)+"#"
 				+GlobalVar.Mag_WildAttackLevel+"#"+GlobalVar.Mag_MagicArrowLevel+"#"
 				+GlobalVar.Mag_FierySoulsLevel+"#"+GlobalVar.Mag_ProtectionLevel+"#"
 				+GlobalVar.Itm_BoulderLevel+"#"+GlobalVar.Arm_Swordsman+"#"
@@ -189,9 +192,9 @@ public class PvP : MonoBehaviour {
 		OFlurryLevel = int.Parse(cscs[19]);
 		OSpartanSoulsLevel = int.Parse(cscs[20]);
 		
-		OCastleGate = float.Parse(cscs[2]);
+		OCastleGate = float.Parse(cscs[2], CultureInfo.InvariantCulture);
 		
-		float tmpm = float.Parse(cscs[0]);
+		float tmpm = float.Parse(cscs[0], CultureInfo.InvariantCulture);
 		if(tmpm>initsuiji){
 			GlobalVar.myZY = "S";
 			PvPNoNow = 0;
@@ -201,7 +204,8 @@ public class PvP : MonoBehaviour {
 		}
 		
 		if(tmpm == initsuiji){
-			initSide();
+			initsuiji = Random.Range(0f,1f);
+			StartCoroutine("initSide");
 		}
 		
 		Misready = true;
@@ -312,23 +316,23 @@ public class PvP : MonoBehaviour {
 	}
 	
 	void revOliveing(string ac){
-		string revstr = ac + "#" + ChatManage[ac].LiveValue.ToString();
+		string revstr = ac + "#" + ChatManage[ac].LiveValue.ToString(CultureInfo.InvariantCulture);
 		MatchService.send("revOlivedone",revstr);
 	}
 	
 	void revOlivedone(string ac){
 		string[] tems = ac.Split("#"[0]);
-		ChatManage[tems[0]].OdoBeattack(float.Parse(tems[1]));
+		ChatManage[tems[0]].OdoBeattack(float.Parse(tems[1], CultureInfo.InvariantCulture));
 	}
 	
 	public static void sendMBeAttack(string chact, float livevl){
-		string beATK = "BeATK#" + chact + "#" + livevl.ToString();
+		string beATK = "BeATK#" + chact + "#" + livevl.ToString(CultureInfo.InvariantCulture);
 		MatchService.send("revOBeAttack",beATK);
 	}
 
 	void revOBeAttack(string ac){
 		string[] cscs = ac.Split("#"[0]);
-		ChatManage[cscs[1]].OdoBeattack(float.Parse(cscs[2]));
+		ChatManage[cscs[1]].OdoBeattack(float.Parse(cscs[2], CultureInfo.InvariantCulture));
 	}
 
 	public static void sendMBeHit(string chact){
@@ -340,13 +344,13 @@ public class PvP : MonoBehaviour {
 	}
 
 	public static void sendMBedone(string chact,float x){
-		string BeATKDone = "BeATKDone#" + chact + "#" + x.ToString();
+		string BeATKDone = "BeATKDone#" + chact + "#" + x.ToString(CultureInfo.InvariantCulture);
 		MatchService.send("revOBedone",BeATKDone);
 	}
 
 	void revOBedone(string ac){
 		string[] cscs = ac.Split("#"[0]);
-		iTween.MoveTo(ChatManage[cscs[1]].gameObject, iTween.Hash("x", float.Parse(cscs[2]),"time", 0));
+		iTween.MoveTo(ChatManage[cscs[1]].gameObject, iTween.Hash("x", float.Parse(cscs[2], CultureInfo.InvariantCulture),"time", 0));
 		ChatManage[cscs[1]].h = 0;
 		ChatManage[cscs[1]].trycatchemeny();
 	}

@@ -7,6 +7,14 @@ public static class MatchService
 {
     public static readonly Queue<KeyValuePair<string, string>> sent = new Queue<KeyValuePair<string, string>>();
 
+    // Set by a request to find an opponent; the host answers as the matchmaker.
+    public static bool searching;
+
+    public static void findMatch(int minPlayers, int maxPlayers)
+    {
+        searching = true;
+    }
+
     public static void send(string method, string param)
     {
         sent.Enqueue(new KeyValuePair<string, string>(method, param));

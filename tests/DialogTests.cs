@@ -51,6 +51,13 @@ public class DialogTests : GameTest
         Console.SetOut(console);
         Assert.Contains("Version expired!", log.ToString());
         Assert.Equal("upgrade", Application.loadedLevelName);
+        Assert.False(MatchService.searching);
+
+        GlobalVar.newestVersion = 1f;
+        BuyScreen().SendMessage("donext");
+        Host.Run(1.02f);
+        Assert.True(MatchService.searching);
+        Assert.Equal("upgrade", Application.loadedLevelName);
     }
 
     [Fact]

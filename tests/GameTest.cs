@@ -31,6 +31,7 @@ public abstract class GameTest
         File.Delete(PlayerPrefs.path);
         Resources.assets.Clear();
         MatchService.sent.Clear();
+        MatchService.searching = false;
         Host.Build<GameManager>("GameManager");
     }
 

@@ -60,6 +60,12 @@ public class PvPTests : GameTest
         Host.Run(1.02f);
         Assert.Contains(MatchService.sent, m => m.Key == "initSide_rev");
 
+        MatchService.sent.Clear();
+        Opponent("initSide_rev", mine + Levels);
+        float drawn = float.Parse(Next("initSide_rev").Value.Split('#')[0]);
+        Assert.NotEqual(mine, drawn);
+        mine = drawn;
+
         Opponent("initSide_rev", (mine + 1f) + Levels);
         Assert.Equal("S", GlobalVar.myZY);
         Assert.Equal(0, PvP.PvPNoNow);
@@ -96,6 +102,12 @@ public class PvPTests : GameTest
         Host.Run(2f);
         Assert.False(pvp.waitting.activeSelf);
         Assert.Equal(top.y, pvp.buyitem.top.transform.position.y, 3);
+        MatchService.sent.Clear();
+        Host.Run(1.1f);
+        Assert.Empty(MatchService.sent);
+        Opponent("playerConnected", "o");
+        Assert.True(pvp.waitting.activeSelf);
+        Next("initSide_rev");
 
         pvp.waitting.SetActive(true);
         Opponent("findMatchFailed", "no players");
