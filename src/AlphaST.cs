@@ -15,9 +15,9 @@ public class AlphaST : MonoBehaviour {
 			
 			thcolr = th.color; //Set the th color value
 		}
-		// Checked after UISprite, so if both kits are present the colour comes from
-		// tk2dAnimatedSprite.
-		if(gameObject.GetComponent("tk2dAnimatedSprite") != null){ //If the tk2dAnimatedSprite is not empty, it means it is tth
+		// Checked only without a UISprite, so if both kits are present the colour comes from
+		// the UISprite, the one that is faded.
+		else if(gameObject.GetComponent("tk2dAnimatedSprite") != null){ //If the tk2dAnimatedSprite is not empty, it means it is tth
 			tth = (tk2dAnimatedSprite)gameObject.GetComponent("tk2dAnimatedSprite"); //Then set tth to tk2dAnimatedSprite
 			
 			thcolr = tth.color; //Set the thcolor value

@@ -44,8 +44,8 @@ public class ItemitemScript : MonoBehaviour {
 		{
             CName.spriteName = GlobalVar.gLanguageStr("TxtWater");
 			unlockwv = ItemManager.iMysteryWater.unlockwv;			
-			// Water rows never show the secondary icon, and unlock() can switch it back on, so it
-			// is hidden here and not per pass.
+			// Water rows never show the secondary icon; unlock() can switch it back on, so each
+			// pass hides it again.
 			hideHico.gameObject.SetActive(false);
 		}
 		else if(thisItm == ItemEnum.iFlurry)
@@ -91,6 +91,7 @@ public class ItemitemScript : MonoBehaviour {
 			if(nowlv > 0)
 			{				
 				unlock();
+				hideHico.gameObject.SetActive(false);
                 CName.spriteName = GlobalVar.gLanguageStr("TxtWater");
 				ico.spriteName = "icoWater";
 				ohterico.spriteName = "Micoadd";

@@ -17,6 +17,7 @@ public class ShowItems : MonoBehaviour
 
     void getdata()
     {
+        pvpmax.gameObject.SetActive(false);
         if (thisitem == ItemEnum.iMysteryWater)
         {
             if (GlobalVar.Itm_MysteryWaterLevel > 0)
