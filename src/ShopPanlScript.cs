@@ -60,7 +60,7 @@ public class ShopPanlScript : MonoBehaviour
 
     }
 
-    void dobuy(string flag)
+    void dobuy(string productIdentifier)
     {
 
         if (isable)
@@ -74,24 +74,24 @@ public class ShopPanlScript : MonoBehaviour
             {
                 gamelanguage = Steamworks.SteamApps.GetCurrentGameLanguage();
 
-                StartCoroutine(PurchaseItem(flag));
+                StartCoroutine(PurchaseItem(productIdentifier));
             }
         }
 
     }
 
-    IEnumerator PurchaseItem(string flag)
+    IEnumerator PurchaseItem(string productIdentifier)
     {
         int amount = 99;
-        if (flag == "50000")
+        if (productIdentifier == "50000")
         {
             amount = 199;
         }
-        else if (flag == "250000")
+        else if (productIdentifier == "250000")
         {
             amount = 699;
         }
-        else if (flag == "1200000")
+        else if (productIdentifier == "1200000")
         {
             amount = 2599;
         }
@@ -106,10 +106,10 @@ public class ShopPanlScript : MonoBehaviour
         PS.AddField("itemcount", "1");
         PS.AddField("language", "EN");
         PS.AddField("currency", GlobalVar.currency);
-        PS.AddField("itemid[0]", flag);
+        PS.AddField("itemid[0]", productIdentifier);
         PS.AddField("qty[0]", "1");
         PS.AddField("amount[0]", amount);
-        PS.AddField("description[0]", flag + " Coins");
+        PS.AddField("description[0]", productIdentifier + " Coins");
         PS.AddField("key", GlobalVar.Key);
 
         WWW www = new WWW(GlobalVar.shopurl + "/InitTxn/V0002/", PS);
@@ -124,7 +124,7 @@ public class ShopPanlScript : MonoBehaviour
                 isable = true;
                 loadingbg.color = new Color(1f, 1f, 1f, 0f);
                 loadingText.gameObject.SetActive(false);
-                StartCoroutine(FinalizeTxn(flag, ddd["response"]["params"]["orderid"].ToString()));
+                StartCoroutine(FinalizeTxn(productIdentifier, ddd["response"]["params"]["orderid"].ToString()));
             }
             else
             {
@@ -137,7 +137,7 @@ public class ShopPanlScript : MonoBehaviour
         }
     }
 
-    IEnumerator FinalizeTxn(string flag, string orderid)
+    IEnumerator FinalizeTxn(string productIdentifier, string orderid)
     {
         loadingbg.color = new Color(1f, 1f, 1f, 0f);
 
@@ -157,11 +157,11 @@ public class ShopPanlScript : MonoBehaviour
 
         if (ddd["response"]["result"].ToString() == "OK")
         {
-            deal(flag);
+            deal(productIdentifier);
         }
         else
         {
-            StartCoroutine(FinalizeTxn(flag, orderid));
+            StartCoroutine(FinalizeTxn(productIdentifier, orderid));
         }
 
 
