@@ -461,19 +461,19 @@ public class PvP : MonoBehaviour {
 	}
 	
 	IEnumerator revOStandby(string ac){
-		GameObject iFlurryprefab = (GameObject)Resources.Load("item/StandByPrefab");
+		GameObject iStandbyprefab = (GameObject)Resources.Load("item/StandByPrefab");
 		string[] rst = ac.Split("#"[0]);
 		float itx = float.Parse(rst[1]);
 		HeroOther.h = 21;
 		yield return new WaitForSeconds(0.1f);
 		if(HeroOther.myZY == "S"){
-			GameObject dd = (GameObject)Instantiate(iFlurryprefab,new Vector3(itx,8.282307f,0),Quaternion.identity);
+			GameObject dd = (GameObject)Instantiate(iStandbyprefab,new Vector3(itx,8.282307f,0),Quaternion.identity);
 			dd.gameObject.audio.mute = true;
 			StandByPrefab repdd = (StandByPrefab)dd.GetComponent("StandByPrefab");
 			repdd.isS = true;
 			standbylist[rst[0]] = repdd;
 		}else{
-			GameObject dd = (GameObject)Instantiate(iFlurryprefab,new Vector3(itx,8.282307f,0),Quaternion.identity);
+			GameObject dd = (GameObject)Instantiate(iStandbyprefab,new Vector3(itx,8.282307f,0),Quaternion.identity);
 			dd.gameObject.audio.mute = true;
 			StandByPrefab repdd = (StandByPrefab)dd.GetComponent("StandByPrefab");
 			repdd.isS = false;
@@ -516,13 +516,13 @@ public class PvP : MonoBehaviour {
 		}else if(ac == "iSpartanSouls"){
 			HeroOther.h = 21;
 			yield return new WaitForSeconds(0.1f);
-			GameObject iFlurryprefab = (GameObject)Resources.Load("item/SpartanSouls");
+			GameObject iSpartanSoulsprefab = (GameObject)Resources.Load("item/SpartanSouls");
 			if(HeroOther.myZY == "S"){
-				GameObject dd = (GameObject)Instantiate(iFlurryprefab,HeroOther.transform.position,Quaternion.identity);
+				GameObject dd = (GameObject)Instantiate(iSpartanSoulsprefab,HeroOther.transform.position,Quaternion.identity);
 				SpartanSoulsScript tepdd = (SpartanSoulsScript)dd.GetComponent("SpartanSoulsScript");
 				tepdd.isS = true;
 			}else{
-				GameObject dd = (GameObject)Instantiate(iFlurryprefab,HeroOther.transform.position,Quaternion.identity);
+				GameObject dd = (GameObject)Instantiate(iSpartanSoulsprefab,HeroOther.transform.position,Quaternion.identity);
 				SpartanSoulsScript tepdd = (SpartanSoulsScript)dd.GetComponent("SpartanSoulsScript");
 				tepdd.isS = false;
 			}
