@@ -747,7 +747,7 @@ public class PvP : MonoBehaviour {
 	static void reportok(bool success) {
 		if (success){
 			if(GlobalVar.pvptimes > 0 && GlobalVar.pvpwintimes >0){
-				GlobalVar.pvpshenglv =(float)GlobalVar.pvpwintimes/(float)GlobalVar.pvptimes*10000f;
+				GlobalVar.pvpshenglv =(float)GlobalVar.pvpwintimes/GlobalVar.pvptimes*10000f;
 				Social.ReportScore((long)GlobalVar.pvpshenglv, "grp.percentage", null);
 			}
 		}
