@@ -26,7 +26,7 @@ public class SelectunitsScript : MonoBehaviour
     {
 
         StartCoroutine(refreshValue());
-        cgt();
+        checkcanselet();
 
         if (thischarer == CharecterEnum.Swordsman)
         {
@@ -123,7 +123,7 @@ public class SelectunitsScript : MonoBehaviour
 
     IEnumerator refreshValue()
     {
-        cgt();
+        checkcanselet();
         yield return new WaitForSeconds(0.5f);
         StartCoroutine(refreshValue());
     }
@@ -133,7 +133,7 @@ public class SelectunitsScript : MonoBehaviour
         UIButtonColorObj.turnable(f);
     }
 
-    bool cgt()
+    bool checkcanselet()
     {
         canselet = true;
         foreach (CharecterEnum temp in GlobalVar.selectTroopTep)
@@ -150,14 +150,14 @@ public class SelectunitsScript : MonoBehaviour
 
     void OnPress(bool isDown)
     {
-        if (isDown && cgt() && canselet)
+        if (isDown && checkcanselet() && canselet)
         {
             if (GlobalVar.selectTroopTep.Count < 5)
             {
                 NGUITools.PlaySound(selectok);
                 GlobalVar.selectTroopTep.Add(thischarer);
                 canselet = false;
-                cgt();
+                checkcanselet();
             }
             else
             {
