@@ -44,9 +44,6 @@ public class ItemitemScript : MonoBehaviour {
 		{
             CName.spriteName = GlobalVar.gLanguageStr("TxtWater");
 			unlockwv = ItemManager.iMysteryWater.unlockwv;			
-			// Water rows never show the secondary icon; unlock() can switch it back on, so each
-			// pass hides it again.
-			hideHico.gameObject.SetActive(false);
 		}
 		else if(thisItm == ItemEnum.iFlurry)
 		{
@@ -91,6 +88,8 @@ public class ItemitemScript : MonoBehaviour {
 			if(nowlv > 0)
 			{				
 				unlock();
+				// Water rows never show the secondary icon; unlock() can switch it back on, so each
+				// pass hides it again.
 				hideHico.gameObject.SetActive(false);
                 CName.spriteName = GlobalVar.gLanguageStr("TxtWater");
 				ico.spriteName = "icoWater";

@@ -11,7 +11,6 @@ public class ShowItems : MonoBehaviour
 
     void Start()
     {
-        pvpmax.gameObject.SetActive(false);
         getdata();
     }
 
